@@ -27,9 +27,9 @@ public class CoinEffect : MonoBehaviour
 		if (CoinsLabel == null)
 			return;
 
-		// The tween starts from five times the previous value, so a change from 100 to 120 counts
-		// down from 500 to 120.
-		tweenCoin = coin * 5;
+		// The tween starts from the previous value, so a change from 100 to 120 counts up from 100
+		// to 120.
+		tweenCoin = coin;
 		coin = val;
 
 		if (isTween) {
