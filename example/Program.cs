@@ -85,6 +85,10 @@ combo.SetCombo (3);
 Console.WriteLine ($"SetCombo(3): \"{comboLabel.text}\", shown {comboLabel.enabled}, scale {combo.transform.localScale}");
 Console.WriteLine ("scale x, every 0.1 s: " + Frames (11, 6, () => combo.transform.localScale.x.ToString ("F2")));
 Console.WriteLine ($"at the end: scale {combo.transform.localScale}, shown {comboLabel.enabled}");
+combo.SetCombo (4);
+Host.Run (0.6f);
+combo.SetCombo (5);
+Console.WriteLine ("SetCombo(5) 0.6 s into SetCombo(4)'s pop, shown and scale x every 0.1 s: " + Frames (12, 6, () => $"{comboLabel.enabled} {combo.transform.localScale.x:F2}"));
 
 Job ("Damage flash");
 var flash = Scene.Find<Image> ("Damage/Flash");

@@ -78,6 +78,8 @@ public class ShareScreenShot : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        // A texture's native memory is not freed with the script's reference, so it goes once encoded.
+        Destroy(screenTexture);
 
         // Named by local time to the second, so two shares within one second write the same file.
         destination = Path.Combine(Application.persistentDataPath,System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss")+".png");
@@ -99,9 +101,13 @@ public class ShareScreenShot : MonoBehaviour
 					AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
 					AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
 					intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-					AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+					AndroidJavaClass fileProviderClass = new AndroidJavaClass("androidx.core.content.FileProvider");
 
-					AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
+					// Android 7 and newer refuse a file:// URI in an intent, so the file goes out as a content:// URI
+					// of the FileProvider that Plugins/Android declares, with leave to read it.
+					AndroidJavaObject context = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+					AndroidJavaObject uriObject = fileProviderClass.CallStatic<AndroidJavaObject>("getUriForFile", context, Application.identifier + ".fileprovider", new AndroidJavaObject("java.io.File", destination));
+					intentObject.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
 
 
 
@@ -109,9 +115,9 @@ public class ShareScreenShot : MonoBehaviour
 					intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 					intentObject.Call<AndroidJavaObject>("setType", "text/plain");
 					intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "Have you ever played? Stickman Shooter-Beat zombie dismouting -become epic stickman warriors |My Best Score| " + shareScore + " ||My Best Distance|" + shareDistance + " ||My Total Coins|" + shareTotalCoins + " download " + AndroidUrl);
-					intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
-					// Only the last setType counts, so the intent goes out as image/jpeg.
-					intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+					intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+					// Only the last setType counts, so the intent goes out as image/png, the file's format.
+					intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
 					AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 					AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

@@ -40,11 +40,12 @@ namespace UnityEngine
 
 		public AndroidJavaObject (string className, params object[] args)
 		{
-			this.className = className;
+			this.className = args.Length == 0 ? className : Describe (className, args);
 		}
 
-		// "class.FIELD" for a string; an object of that name otherwise.
-		public T GetStatic<T> (string field) => (T)(typeof (T) == typeof (string) ? (object)(className + "." + field) : new AndroidJavaObject (className + "." + field));
+		// "class.FIELD" for a string, an object of that name for an object; the phone's numbers are not
+		// here, so a number reads 0.
+		public T GetStatic<T> (string field) => typeof (T) == typeof (string) ? (T)(object)(className + "." + field) : typeof (T) == typeof (AndroidJavaObject) ? (T)(object)new AndroidJavaObject (className + "." + field) : default;
 
 		// Kept on the object; the intent's setters return the intent itself.
 		public T Call<T> (string method, params object[] args)

@@ -86,7 +86,11 @@ namespace UnityEngine
 	{
 		public string name;
 
-		public static void Destroy (Object obj, float t = 0f) => Host.Destroy ((GameObject)obj, t);
+		// Only objects leave the scene; an asset such as a texture has nothing to free here.
+		public static void Destroy (Object obj, float t = 0f)
+		{
+			if (obj is GameObject go) Host.Destroy (go, t);
+		}
 	}
 
 	public class GameObject : Object
@@ -271,6 +275,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static bool isEditor => false;
+
+		public static string identifier => "com.company.game";
 
 		public static string persistentDataPath => Directory.CreateDirectory (Path.Combine (Path.GetTempPath (), "game-data")).FullName;
 

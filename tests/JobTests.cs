@@ -164,6 +164,17 @@ public class JobTests
 		Assert.True (label.enabled);
 		Host.Run (0.75f);
 		Assert.Equal ((1f, false), (combo.transform.localScale.y, label.enabled));
+
+		// A combo during a pop restarts it: the old pop's end neither hides the new label nor moves its scale.
+		combo.SetCombo (4);
+		Host.Run (0.6f);
+		combo.SetCombo (5);
+		Assert.Equal (("5 combo", true, 0.1f), (label.text, label.enabled, combo.transform.localScale.x));
+		Host.Run (0.6f);
+		Assert.True (label.enabled);
+		Assert.Equal (1.1f, combo.transform.localScale.x, 3);
+		Host.Run (0.5f);
+		Assert.False (label.enabled);
 	}
 
 	[Fact]
@@ -212,13 +223,14 @@ public class JobTests
 		Assert.False (capture.activeSelf);
 
 		var sent = Assert.Single (Regex.Matches (log.ToString (), "startActivity\\((.*)\\)\n")).Groups[1].Value;
-		var file = Regex.Match (sent, "EXTRA_STREAM, android.net.Uri.parse\\(file://(.+?\\.png)\\)").Groups[1].Value;
+		var file = Regex.Match (sent, "EXTRA_STREAM, androidx.core.content.FileProvider.getUriForFile\\(com.unity3d.player.UnityPlayer.currentActivity, com.company.game.fileprovider, java.io.File\\((.+?\\.png)\\)\\)").Groups[1].Value;
 		Assert.StartsWith (Application.persistentDataPath, file);
 		var png = File.ReadAllBytes (file);
 		Assert.Equal ("PNG", System.Text.Encoding.ASCII.GetString (png, 1, 3));
 		Assert.Equal ((1280, 720), (png[18] << 8 | png[19], png[22] << 8 | png[23]));
 		Assert.Contains ("setAction(android.content.Intent.ACTION_SEND)", sent);
 		Assert.Contains ("|My Best Score| 12.5 ||My Best Distance|13.5 ||My Total Coins|1000 download https://play.google.com/store/apps/details?id=Stickman.Dismouting.StickmanShooter.ZombieGame&hl=en", sent);
-		Assert.EndsWith ("setType(image/jpeg)}", sent);
+		Assert.Contains ("addFlags(", sent);
+		Assert.EndsWith ("setType(image/png)}", sent);
 	}
 }
