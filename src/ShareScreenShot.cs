@@ -105,8 +105,9 @@ public class ShareScreenShot : MonoBehaviour
 
 					// Android 7 and newer refuse a file:// URI in an intent, so the file goes out as a content:// URI
 					// of the FileProvider that Plugins/Android declares, with leave to read it.
-					AndroidJavaObject context = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-					AndroidJavaObject uriObject = fileProviderClass.CallStatic<AndroidJavaObject>("getUriForFile", context, Application.identifier + ".fileprovider", new AndroidJavaObject("java.io.File", destination));
+					AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+					AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+					AndroidJavaObject uriObject = fileProviderClass.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, Application.identifier + ".fileprovider", new AndroidJavaObject("java.io.File", destination));
 					intentObject.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
 
 
@@ -119,8 +120,6 @@ public class ShareScreenShot : MonoBehaviour
 					// Only the last setType counts, so the intent goes out as image/png, the file's format.
 					intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
-					AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-					AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 					currentActivity.Call("startActivity", intentObject);
 			}
 	}
