@@ -39,7 +39,7 @@ public class CoinEffect : MonoBehaviour
 				delegate (float x) {
 					tweenCoin = x;
 				},
-				this.tweenCoin, (float)val, 0.1f)
+				this.tweenCoin, val, 0.1f)
 				.SetEase (Ease.Linear)
 				.OnUpdate (UpdateTweenCoin)
 				.SetId(CoinTweenId);
